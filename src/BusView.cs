@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BusView : MonoBehaviour
+{
+	void Start()
+	{
+		GetComponent<Animation>().Play();
+	}
+}

@@ -1,0 +1,4 @@
+public static class GameConstants
+{
+	public const string remove_Ads_Preference_Tag = "RemoveAds";
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HudCameraScript : MonoBehaviour
+{
+	public AudioClip ringCollectionSound;
+
+	public void playRingCollectionSound()
+	{
+		GetComponent<AudioSource>().PlayOneShot(ringCollectionSound);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PassengersView : MonoBehaviour
+{
+	void Start()
+	{
+		GetComponent<Animation>().Play();
+	}
+}
