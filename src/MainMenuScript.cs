@@ -89,9 +89,9 @@ public class MainMenuScript: MonoBehaviour
 		if(Input.GetKey(KeyCode.Escape))
 		{
 			exitDialog.SetActive(true);
-			MoPubAds.showAd(MoPubAds._interstitialOnExit,MoPubAds._locGameExit);
 			if(PlayerPrefs.GetInt(GameConstants.remove_Ads_Preference_Tag) !=1 && !isAdShownOnEscape)
 			{
+				MoPubAds.showAd(MoPubAds._interstitialOnExit,MoPubAds._locGameExit);
 				isAdShownOnEscape = true;
 			}
 			// Button colliders are off while the exit dialog is open so touches don't reach the

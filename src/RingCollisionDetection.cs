@@ -25,6 +25,7 @@ public class RingCollisionDetection : MonoBehaviour
 	
     void OnTriggerEnter (  Collider collider)
 	{
+		if (!enabled) return;
         hCameraScript.playRingCollectionSound();
         if (pickDrop)
         {
@@ -42,7 +43,7 @@ public class RingCollisionDetection : MonoBehaviour
 
     void PickDrop()
     {
-       
+		enabled = false;
         GameObject.Find("Camera").GetComponent<Camera>().enabled = true;
         GameObject.Find("Camera").GetComponent<PassengersView>().enabled = true;
         GameObject.Find("Jeep").GetComponent<BusView>().enabled = true;

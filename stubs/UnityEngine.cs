@@ -31,7 +31,7 @@ public class GameObject
 	public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 	public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-	public void SendMessage(string method, object value = null) => Array.ForEach(GetComponents<MonoBehaviour>(), s => Host.Call(s, method, value));
+	public void SendMessage(string method) => Array.ForEach(GetComponents<MonoBehaviour>(), s => Host.Call(s, method));
 
 	public static GameObject Find(string name) => Host.objects.Find(o => o.activeInHierarchy && o.name == name);
 	public static GameObject FindGameObjectWithTag(string tag) => Host.objects.Find(o => o.activeInHierarchy && o.tag == tag);

@@ -66,6 +66,7 @@ public class GameTests
 		Assert.False(Get("Remove Ads").activeSelf);
 		Assert.Contains("hideBanner(True)", Log());
 		Open("android");
+		Host.Frame(0.1f, KeyCode.Escape);
 		Assert.False(Get("Remove Ads").activeSelf);
 		Assert.Empty(Log());
 	}
@@ -83,6 +84,7 @@ public class GameTests
 		Host.Touch(Get("Play"));
 		Assert.Contains("Truck Selection", Log());
 		Host.Frame(0.1f, KeyCode.Escape);
+		Assert.Empty(Log());
 		Host.Touch(Get("Yes"));
 		Assert.EndsWith("destroyAd(GameOver)\nQuit\n", Log());
 	}
@@ -141,6 +143,7 @@ public class GameTests
 	{
 		Open("level");
 		Get("Pickup").GetComponent<RingCollisionDetection>().lastObjective = lastObjective;
+		Get("Pickup").SendMessage("OnTriggerEnter");
 		Get("Pickup").SendMessage("OnTriggerEnter");
 		Assert.True(Get("Camera").GetComponent<Camera>().enabled);
 		Assert.False(Get("Jeeps").activeSelf || Get("Hud").activeSelf);
