@@ -14,7 +14,7 @@ public class RingCollisionDetection : MonoBehaviour
     void Start()
     {
         // These lookups run only once, so the named objects must exist when the scene starts.
-        hCameraScript = GameObject.Find("Hud Camera").gameObject.GetComponent<HudCameraScript>();
+        hCameraScript = GameObject.Find("Hud Camera").GetComponent<HudCameraScript>();
         objectives = GameObject.FindGameObjectWithTag("Objectives").GetComponent<TargetObjectives>();
         jeeps = GameObject.Find("Jeeps");
         hud = GameObject.Find("Hud");

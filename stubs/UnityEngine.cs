@@ -26,7 +26,6 @@ public class GameObject
 	}
 
 	public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-	public GameObject gameObject => this;
 	public void SetActive(bool value) => activeSelf = value;
 	public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 	public T[] GetComponents<T>() => components.OfType<T>().ToArray();
