@@ -16,9 +16,6 @@ public class MainMenuScript: MonoBehaviour
 	public AudioSource audioSource ;
 	public bool isAdShownOnEscape = false;
 	
-	RaycastHit hit;
-	Ray myRay ;
-	
 	void OnApplicationQuit()
 	{
 		Debug.Log ("   *****   Unity3D :     OnApplicationQuit()    called");

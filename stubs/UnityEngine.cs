@@ -117,14 +117,6 @@ public class WheelCollider : Collider
 	public float rpm;
 }
 
-public struct Ray
-{
-}
-
-public struct RaycastHit
-{
-}
-
 public enum RuntimePlatform
 {
 	LinuxPlayer, Android, IPhonePlayer
